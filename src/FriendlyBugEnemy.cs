@@ -24,6 +24,7 @@ public class FriendlyBugEnemy : MonoBehaviour {
 
     void Start() {
         player = GameObject.Find("FPSController");
+        StartCoroutine(deathCount());
     }
 
     // Ladybug take damage

@@ -12,11 +12,11 @@ public class ResetButton : MonoBehaviour {
 
     void Start() {
         // If they click restart - call restart()
-        reset = GetComponent<Button>();
+        reset = reset.GetComponent<Button>();
         reset.onClick.AddListener(() => restart());
 
         // If they click quit - call quit()
-        menu = GetComponent<Button>();
+        menu = menu.GetComponent<Button>();
         menu.onClick.AddListener(() => quit());
     }
 

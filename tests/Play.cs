@@ -29,6 +29,11 @@ static class Play {
         Engine.Frame();
     }
 
+    // A copy of one of the scene's prefabs at a point, facing along z
+    public static GameObject Spawn(string prefab, float x, float z) {
+        return Object.Instantiate(Engine.prefabs[prefab], new Vector3(x, 1, z), Quaternion.identity);
+    }
+
     public static T Get<T>(string path) {
         return GameObject.Find(path).GetComponent<T>();
     }
