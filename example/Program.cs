@@ -40,8 +40,13 @@ while (!Application.hasQuit && (line = Console.ReadLine()) != null) {
     else if (command == "wait") {
         Engine.Run(float.Parse(rest));
     }
-    else if (command == "spawn" && Engine.prefabs.ContainsKey(target)) {
-        Object.Instantiate(Engine.prefabs[target], point, Quaternion.identity);
+    else if (command == "spawn") {
+        if (Engine.prefabs.ContainsKey(target)) {
+            Object.Instantiate(Engine.prefabs[target], point, Quaternion.identity);
+        }
+        else {
+            Console.WriteLine("no prefab " + target);
+        }
     }
     else if (command == "show") {
         Console.WriteLine(Engine.scene + " at " + Time.time.ToString("0.00") + " s");

@@ -60,14 +60,16 @@ namespace UnityEngine {
 
         public static void DeleteAll() {
             values.Clear();
-            Set(null, null);
+            Save();
         }
 
-        // Stores a value, then writes them all to the file
         static void Set(string key, object value) {
-            if (key != null) {
-                values[key] = value;
-            }
+            values[key] = value;
+            Save();
+        }
+
+        // Writes every value to the file, when the host has named one
+        static void Save() {
             if (file != null) {
                 File.WriteAllLines(file, values.Select(v => v.Key + "\t" + v.Value.GetType().Name + "\t" + v.Value));
             }
