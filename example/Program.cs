@@ -20,7 +20,8 @@ while (!Application.hasQuit && (line = Console.ReadLine()) != null) {
     string[] parts = rest.Split(' ');
     string target = parts.Length > 3 ? string.Join(" ", parts.SkipLast(3)) : rest;
     Vector3 point = parts.Length > 3 ? new Vector3(float.Parse(parts[^3]), float.Parse(parts[^2]), float.Parse(parts[^1])) : new Vector3();
-    GameObject found = GameObject.Find(command == "type" ? parts[0] : target);
+    string path = command == "type" ? parts[0] : target;
+    GameObject found = GameObject.Find(path);
     if (command == null) {
         continue;
     }
@@ -66,7 +67,7 @@ while (!Application.hasQuit && (line = Console.ReadLine()) != null) {
         Console.WriteLine("unknown command: " + command);
     }
     else if (found == null) {
-        Console.WriteLine("nothing at " + (command == "type" ? parts[0] : target));
+        Console.WriteLine("nothing at " + path);
     }
     else if (command == "click") {
         found.GetComponent<Button>()?.onClick.Invoke();

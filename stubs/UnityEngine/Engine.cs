@@ -44,6 +44,11 @@ namespace UnityEngine {
             return objects.Where(g => !g.dead && g.activeInHierarchy).ToList();
         }
 
+        // The components of a type on the active objects
+        internal static List<T> Components<T>() {
+            return Live().SelectMany(g => g.components.OfType<T>()).ToList();
+        }
+
         // Clears the scene, then builds the one at index
         public static void Load(int index) {
             objects.ForEach(g => g.dead = true);
@@ -73,13 +78,13 @@ namespace UnityEngine {
         }
 
         public static void Frame() {
-            foreach (MonoBehaviour b in Behaviours().Where(b => b.enabled && !b.started)) {
+            foreach (MonoBehaviour b in Components<MonoBehaviour>().Where(b => b.enabled && !b.started)) {
                 b.started = true;
                 Call(b, "Start");
             }
-            Behaviours().ForEach(b => Call(b, "FixedUpdate"));
+            Components<MonoBehaviour>().ForEach(b => Call(b, "FixedUpdate"));
             Physics.Step();
-            Behaviours().ForEach(b => Call(b, "Update"));
+            Components<MonoBehaviour>().ForEach(b => Call(b, "Update"));
             foreach (var r in routines.ToList()) {
                 if (r.owner.gameObject.dead) {
                     routines.Remove(r);
@@ -95,10 +100,6 @@ namespace UnityEngine {
             if (pending != null) {
                 Load(pending.Value);
             }
-        }
-
-        static List<MonoBehaviour> Behaviours() {
-            return Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
         }
 
         // Sends a message to the enabled behaviours of an active object

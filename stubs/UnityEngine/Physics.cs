@@ -34,7 +34,7 @@ namespace UnityEngine {
         internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
         static List<Collider> Colliders() {
-            return Engine.Live().SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+            return Engine.Components<Collider>().Where(c => c.enabled).ToList();
         }
 
         // The colliders that touch the sphere
@@ -61,7 +61,7 @@ namespace UnityEngine {
 
         // Moves the rigidbodies, then sends OnTriggerEnter, Stay and Exit to both sides of each pair
         internal static void Step() {
-            foreach (Rigidbody body in Engine.Live().SelectMany(g => g.components.OfType<Rigidbody>())) {
+            foreach (Rigidbody body in Engine.Components<Rigidbody>()) {
                 body.transform.position = body.transform.position + body.velocity * Time.fixedDeltaTime;
                 body.velocity = body.velocity * Math.Max(0, 1 - body.drag * Time.fixedDeltaTime);
             }
