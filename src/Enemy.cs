@@ -50,8 +50,9 @@ public class Enemy : MonoBehaviour {
         Destroy(this.gameObject);
     }
 
-    // Death at the base - doesnt pay, increase kills and enemiesAlive is checked by the movement script - number isnt important in this game mode
+    // Death at the base - doesnt pay or increase kills, enemiesAlive - 1
     public void BaseDie() {
+        GameLogic.GetComponent<EasySurvival>().enemiesAlive--;
         Instantiate(explosion, transform.position, transform.rotation);
         Destroy(this.gameObject);
     }

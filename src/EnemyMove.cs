@@ -44,7 +44,7 @@ public class EnemyMove : MonoBehaviour {
     void FixedUpdate() {
 
         // If in distance of the turret move and rotate towards
-        if (Vector3.Distance(TurretR.position, transform.position) < MaxDist * 2 && TurretR.gameObject.GetComponent<Turret>().turretEnabled) {
+        if (!Player.GetComponent<Shoot>().dead && Vector3.Distance(TurretR.position, transform.position) < MaxDist * 2 && TurretR.gameObject.GetComponent<Turret>().turretEnabled) {
             Vector3 direction = (TurretR.position - transform.position);
             if (!canFly) {
                 // With y zeroed, the enemy turns only around the vertical axis.
@@ -55,7 +55,7 @@ public class EnemyMove : MonoBehaviour {
             transform.Translate(0, 0, MoveSpeed);
         }
         // If in distance of the turret move and rotate towards
-        else if (Vector3.Distance(TurretL.position, transform.position) < MaxDist * 2 && TurretL.gameObject.GetComponent<Turret>().turretEnabled) {
+        else if (!Player.GetComponent<Shoot>().dead && Vector3.Distance(TurretL.position, transform.position) < MaxDist * 2 && TurretL.gameObject.GetComponent<Turret>().turretEnabled) {
             Vector3 direction = (TurretL.position - transform.position);
             if (!canFly) {
                 direction.y = 0;
@@ -73,7 +73,7 @@ public class EnemyMove : MonoBehaviour {
             transform.Translate(0, 0, MoveSpeed);
         } 
         // Finally, if none - Base, if just stick to base.
-        else {
+        else if (!Player.GetComponent<Shoot>().dead) {
             Vector3 direction = (castle.position - transform.position);
             if (!canFly) {
                 direction.y = 0;

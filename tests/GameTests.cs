@@ -46,7 +46,7 @@ public class GameTests {
         Assert.True(zombie == null && bug == null);
         Assert.Equal(1, Play.Get<Shoot>("FPSController").kills);
         // With no waves coming, the ladybug has nothing to chase
-        Object.Destroy(GameObject.Find("Enemy"));
+        Play.NoWaves();
         bug = Play.Spawn("Ladybug", 30, -30);
         Engine.Run(14.9f);
         Assert.False(bug == null);
@@ -121,6 +121,8 @@ public class GameTests {
         Assert.Equal("Wave 2", Play.Get<Text>("Canvas/WaveText").text);
         Engine.Run(8);
         Assert.Equal(7, Play.Zombies().Count(health => health == 20.25f));
+        // Zombies that reached the base are no longer counted alive
+        Assert.Equal(Play.Zombies().Length, Play.Get<EasySurvival>("Enemy").enemiesAlive);
         Play.Get<Shoot>("FPSController").TakeDamage(100);
         Engine.Run(1);
         Assert.Equal(12, PlayerPrefs.GetInt("CryptoCurrency"));
@@ -174,7 +176,7 @@ public class GameTests {
     public void ZombiesHurtThePlayerOnTouchOrHeadForTheBase() {
         Play.Start(2);
         // With no waves coming, no turret kill pays the player
-        Object.Destroy(GameObject.Find("Enemy"));
+        Play.NoWaves();
         Shoot shoot = Play.Get<Shoot>("FPSController");
         shoot.transform.position = new Vector3(0, 1, -40);
         GameObject zombie = Play.Spawn("Zombie", 40, -40);
@@ -194,7 +196,7 @@ public class GameTests {
     public void BaseSellsBoxesSellsSuppliesAndFallsToZombies() {
         Play.Start(2);
         // With no waves coming, only the zombies placed here reach the base
-        Object.Destroy(GameObject.Find("Enemy"));
+        Play.NoWaves();
         Shoot shoot = Play.Get<Shoot>("FPSController");
         Input.Hold("f");
         GameObject box = Play.Spawn("EnergyBox", 3, 0);

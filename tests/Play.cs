@@ -51,6 +51,12 @@ static class Play {
         return Object.Instantiate(Engine.prefabs[prefab], new Vector3(x, 1, z), Quaternion.identity);
     }
 
+    // Swaps the wave spawner for one that never starts, so only the zombies a test places move
+    public static void NoWaves() {
+        Object.Destroy(GameObject.Find("Enemy"));
+        new GameObject("Enemy").AddComponent<EasySurvival>().enabled = false;
+    }
+
     public static T Get<T>(string path) {
         return GameObject.Find(path).GetComponent<T>();
     }
