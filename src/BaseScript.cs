@@ -90,7 +90,7 @@ public class BaseScript : MonoBehaviour {
                 player.GetComponent<Shoot>().totalAmmo += 100;
             }
             // 3 - refill grenades = 500 bits
-            else if (Input.GetKeyDown("3") && player.GetComponent<Shoot>().bits >= 500 && player.GetComponent<Shoot>().grenades != 3) {
+            else if (Input.GetKeyDown("3") && player.GetComponent<Shoot>().bits >= 500 && player.GetComponent<Shoot>().grenades != player.GetComponent<Shoot>().maxGrenades) {
                 player.GetComponent<Shoot>().bits -= 500;
                 player.GetComponent<Shoot>().grenades = player.GetComponent<Shoot>().maxGrenades;
             }
